@@ -84,7 +84,7 @@ namespace EVVILIN.MHPPS{
 
             if (License.RegisterCheck.IsRegister())
                 return true;
-            return true;
+            return false;
 
         }
 

@@ -1,0 +1,2 @@
+namespace EVVILIN.MHPPS.Radar_Input{
+public class FormInsertMap:FormBase{public FormInsertMap(){Text="插入图框";}}}

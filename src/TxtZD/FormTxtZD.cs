@@ -1,0 +1,2 @@
+namespace EVVILIN.MHPPS.TxtZD{
+public class FormTxtZD:FormBase{public FormTxtZD(){Text="图幅面接合";}}}
