@@ -1,11 +1,12 @@
-using System.Collections.Generic;using System.IO;using System.Linq;using System.Windows.Forms;using Xunit;using Autodesk.AutoCAD.DatabaseServices;using EVVILIN.MHPPS;using EVVILIN.MHPPS.License;
+using System.Collections.Generic;using System.IO;using System.Linq;using System.Windows.Forms;using Xunit;using Autodesk.AutoCAD.DatabaseServices;using Autodesk.AutoCAD.Geometry;using EVVILIN.MHPPS.Radar_Input;using EVVILIN.MHPPS;using EVVILIN.MHPPS.License;
 using Cad=Autodesk.AutoCAD.ApplicationServices.Application;
 [assembly:CollectionBehavior(DisableTestParallelization=true)]
 public class Base{
 protected StringWriter Out=new();
 public Base(){System.Console.SetOut(Out);Cad.DocumentManager.Add("");GlobalPath.MainPath=typeof(MHPPS_Ini).Assembly.Location;}
 protected static string Write(string text){var f=Path.GetTempFileName();File.WriteAllText(f,text);return f;}
-protected static List<Entity> On(string layer){var l=new List<Entity>();CadUtility.ForEach(layer,l.Add);return l;}}
+protected static List<Entity> On(string layer){var l=new List<Entity>();CadUtility.ForEach(layer,l.Add);return l;}
+protected static string[] X(Entity e)=>CadUtility.GetXData(e);}
 public class Start:Base{
 [Fact]public void Initialize(){new MHPPS_Ini().Initialize();Assert.Equal("道路地下病害体信息处理系统",Cad.MainWindow.Text);
 var log=File.ReadAllText(GlobalPath.SystemPath+@"\log.txt");Assert.Contains("开始获取",log);Assert.Contains("连接成功",log);Assert.NotNull(GlobalVar.SysDbConn);
@@ -14,3 +15,8 @@ Assert.Contains(Application.OpenForms.Cast<Form>(),f=>f is FormStart);}
 [Fact]public void Unregistered()=>Assert.False(new MHPPS_Command().IsRegisted());
 [Fact]public void WrongCode(){new FormRegister().Register("0");Assert.EndsWith("注册码错误",Out.ToString());Assert.False(RegisterCheck.IsRegister());}
 [Fact]public void RequestFile(){var f=Path.GetTempFileName();new FormRegisterFile().Write(f);Assert.Equal(RegisterCheck.GetMachineCode(),File.ReadAllText(f));}}
+public class Input:Base{
+[Fact]public void Lines(){new FormInputLine().Draw(Write("L1,0,0\nL2,5,5\n\nL1,3,4"));var l=On("探测线");Assert.Equal(2,l.Count);Assert.Equal(new Point2d(3,4),((Polyline)l[0]).GetPoint2dAt(1));Assert.Equal(new[]{"L1","0"},X(l[0]));}
+[Fact]public void Diseases(){new FormInputDiseasePolygon().Draw(Write("D1,0,0\nD1,1,0\nD1,1,1\nD2,5,5"));var d=On("病害体");var p=(Polyline)d[0];Assert.True(p.Closed);Assert.Equal(3,p.NumberOfVertices);Assert.Equal(new[]{"D2"},X(d[1]));}
+[Fact]public void Points(){new FormInputPoint().Draw(Write("P1,1,2,3,1.5\nP2,4,5,6,2"));var t=(DBText)On("测点")[1];Assert.Equal(new Point3d(4,5,6),t.Position);Assert.Equal("P2",t.TextString);Assert.Equal(new[]{"P2","2"},X(t));}
+[Fact]public void BadInput(){new FormInputLine().Draw("");new FormInputLine().Draw(Write("L1,0,x"));Assert.Empty(On("探测线"));}}
