@@ -19,5 +19,6 @@ protected FlowLayoutPanel Panel=new(){Dock=DockStyle.Fill,FlowDirection=FlowDire
 public FormBase(){Controls.Add(Panel);StartPosition=FormStartPosition.CenterScreen;}
 protected TextBox AddInput(string label,string text=""){Panel.Controls.Add(new Label{Text=label,AutoSize=true});var t=new TextBox{Text=text,Width=260};Panel.Controls.Add(t);return t;}
 protected void AddButton(string text,Action click){var b=new Button{Text=text,AutoSize=true};b.Click+=(s,e)=>click();Panel.Controls.Add(b);}
+protected static ObjectId PickLine(){var id=CadUtility.Pick("\n选择探测线:");string layer=null;if(!id.IsNull)CadUtility.Edit(id,e=>layer=e.Layer);if(layer=="探测线")return id;CadUtility.Message("未选择探测线");return ObjectId.Null;}
 /// <summary>The boxes' values as numbers, or null after a message when one is not a number.</summary>
 protected static double[] Num(params string[] boxes){var v=new double[boxes.Length];for(int i=0;i<v.Length;i++)if(!double.TryParse(boxes[i],out v[i])){CadUtility.Message("不是数字:"+boxes[i]);return null;}return v;}}}

@@ -6,6 +6,8 @@ protected StringWriter Out=new();
 public Base(){System.Console.SetOut(Out);Cad.DocumentManager.Add("");GlobalPath.MainPath=typeof(MHPPS_Ini).Assembly.Location;}
 protected static string Write(string text){var f=Path.GetTempFileName();File.WriteAllText(f,text);return f;}
 protected static List<Entity> On(string layer){var l=new List<Entity>();CadUtility.ForEach(layer,l.Add);return l;}
+protected static Polyline Line(string layer="探测线"){var p=new Polyline();p.AddVertexAt(0,new Point2d(0,0),0,0,0);p.AddVertexAt(1,new Point2d(3,4),0,0,0);CadUtility.AddEntity(p,layer,"L1","0");return p;}
+protected static void Answer(object line)=>System.Console.SetIn(new StringReader(line+"\n"));
 protected static string[] X(Entity e)=>CadUtility.GetXData(e);}
 public class Start:Base{
 [Fact]public void Initialize(){new MHPPS_Ini().Initialize();Assert.Equal("道路地下病害体信息处理系统",Cad.MainWindow.Text);
@@ -20,3 +22,9 @@ public class Input:Base{
 [Fact]public void Diseases(){new FormInputDiseasePolygon().Draw(Write("D1,0,0\nD1,1,0\nD1,1,1\nD2,5,5"));var d=On("病害体");var p=(Polyline)d[0];Assert.True(p.Closed);Assert.Equal(3,p.NumberOfVertices);Assert.Equal(new[]{"D2"},X(d[1]));}
 [Fact]public void Points(){new FormInputPoint().Draw(Write("P1,1,2,3,1.5\nP2,4,5,6,2"));var t=(DBText)On("测点")[1];Assert.Equal(new Point3d(4,5,6),t.Position);Assert.Equal("P2",t.TextString);Assert.Equal(new[]{"P2","2"},X(t));}
 [Fact]public void BadInput(){new FormInputLine().Draw("");new FormInputLine().Draw(Write("L1,0,x"));Assert.Empty(On("探测线"));}}
+public class Xdata:Base{
+[Fact]public void PickAndSave(){var p=Line();Answer(p.Handle);var f=new FormProcessXdata();f.Load(CadUtility.Pick(""));f.Save(new[]{"L2","7"});Assert.Equal(new[]{"L2","7"},X(p));}
+[Fact]public void KeptForm(){FormProcessXdata f=null;var g=new GetGeoRadarXdata();g.LoadFormProcessXdata(ref f);var first=f;g.LoadFormProcessXdata(ref f);Assert.Same(first,f);f.Dispose();g.LoadFormProcessXdata(ref f);Assert.NotSame(first,f);f.Dispose();}
+[Fact]public void ModifyLine(){var p=Line();Answer(p.Handle);var f=new FormModiftServeyLine();f.Pick();f.Save("L9","x");Assert.Equal(new[]{"L1","0"},X(p));f.Save("L9","12");Assert.Equal(new[]{"L9","12"},X(p));}
+[Fact]public void ModifyRefusesOtherLayer(){var p=Line("病害体");Answer(p.Handle);var f=new FormModifyXData();f.Pick();f.Save("L9","1");Assert.Equal(new[]{"L1","0"},X(p));}
+[Fact]public void Check(){Line();var bad=Line("测点");CadUtility.SetXData(bad,"P1","");var q=new Polyline();CadUtility.AddEntity(q,"病害体");Assert.Equal(new[]{q.ObjectId,bad.ObjectId},new FormCheckXdata().Found);}}
