@@ -28,3 +28,8 @@ public class Xdata:Base{
 [Fact]public void ModifyLine(){var p=Line();Answer(p.Handle);var f=new FormModiftServeyLine();f.Pick();f.Save("L9","x");Assert.Equal(new[]{"L1","0"},X(p));f.Save("L9","12");Assert.Equal(new[]{"L9","12"},X(p));}
 [Fact]public void ModifyRefusesOtherLayer(){var p=Line("病害体");Answer(p.Handle);var f=new FormModifyXData();f.Pick();f.Save("L9","1");Assert.Equal(new[]{"L1","0"},X(p));}
 [Fact]public void Check(){Line();var bad=Line("测点");CadUtility.SetXData(bad,"P1","");var q=new Polyline();CadUtility.AddEntity(q,"病害体");Assert.Equal(new[]{q.ObjectId,bad.ObjectId},new FormCheckXdata().Found);}}
+public class ServeyLine:Base{
+[Fact]public void ReWrite(){var p=Line();Answer(p.Handle);new FormReWriteServeyLine_MIRA().ReWrite(Write("1 d t 30 N 117 E 9 M 1\n\n2 d t 30.001 N 117.001 E 9 M 1\n3 d t 30.002 N 117 E 9 M 1"),"117","100");
+Assert.Equal(3,p.NumberOfVertices);Assert.Equal(500000,p.GetPoint2dAt(0).X,3);Assert.Equal(3320113.4,p.GetPoint2dAt(0).Y,1);Assert.Equal(new[]{"L1","100"},X(p));Assert.EndsWith("终点桩号:"+(100+p.Length),Out.ToString());}
+[Fact]public void Offset(){Line();var p=Line();var f=new FormRadarServeyLineOffset();f.Offset("x","1");f.Offset("1","-1");Assert.Equal(new Point2d(4,3),p.GetPoint2dAt(1));Assert.EndsWith("已偏移探测线:2",Out.ToString());}
+[Fact]public void Export(){Line();var f=Path.GetTempFileName();new FormOutputRadarXData().Output(f);Assert.Equal("L1,0,5,0,0,3,4",File.ReadAllText(f).Trim());}}
