@@ -8,17 +8,18 @@ Need(tr,Db.LayerTableId,new LayerTableRecord{Name=layer});Need(tr,Db.RegAppTable
 ent.Layer=layer;ModelSpace(tr).AppendEntity(ent);tr.AddNewlyCreatedDBObject(ent,true);if(xdata.Length>0)SetXData(ent,xdata);tr.Commit();}
 public static void ForEach(string layer,Action<Entity> act){List<ObjectId> ids;using(var tr=Db.TransactionManager.StartTransaction())ids=ModelSpace(tr).Cast<ObjectId>().ToList();
 foreach(var id in ids)Edit(id,e=>{if(e.Layer==layer)act(e);});}
-public static ObjectId Pick(string prompt){var r=Cad.DocumentManager.MdiActiveDocument.Editor.GetEntity(prompt);return r.Status==Autodesk.AutoCAD.EditorInput.PromptStatus.OK?r.ObjectId:ObjectId.Null;}
+public static ObjectId Pick(string prompt){var r=Cad.DocumentManager.MdiActiveDocument.Editor.GetEntity(prompt);return r.Status==PromptStatus.OK?r.ObjectId:ObjectId.Null;}
 public static void Edit(ObjectId id,Action<Entity> act){using var tr=Db.TransactionManager.StartTransaction();act((Entity)tr.GetObject(id,OpenMode.ForWrite));tr.Commit();}
 public static string[] GetXData(Entity ent)=>ent.GetXDataForApplication("MHPPS")?.AsArray().Skip(1).Select(v=>(string)v.Value).ToArray()??new string[0];
 public static void SetXData(Entity ent,params string[] values)=>ent.XData=new ResultBuffer(values.Select(v=>new TypedValue(1000,v)).Prepend(new TypedValue(1001,"MHPPS")).ToArray());
 public static List<string[]> ReadCsv(string file)=>File.ReadAllLines(file).Where(l=>l.Trim()!="").Select(l=>l.Split(',').Select(s=>s.Trim()).ToArray()).ToList();
 public static void Message(string message)=>Cad.DocumentManager.MdiActiveDocument.Editor.WriteMessage("\n"+message);}
 public class FormBase:Form{
-protected FlowLayoutPanel Panel=new(){Dock=DockStyle.Fill,FlowDirection=FlowDirection.TopDown,AutoScroll=true};
-public FormBase(){Controls.Add(Panel);StartPosition=FormStartPosition.CenterScreen;}
-protected TextBox AddInput(string label,string text=""){Panel.Controls.Add(new Label{Text=label,AutoSize=true});var t=new TextBox{Text=text,Width=260};Panel.Controls.Add(t);return t;}
-protected void AddButton(string text,Action click){var b=new Button{Text=text,AutoSize=true};b.Click+=(s,e)=>click();Panel.Controls.Add(b);}
+protected FlowLayoutPanel Panel=new(){Dock=DockStyle.Fill,FlowDirection=FlowDirection.TopDown};
+public FormBase()=>Controls.Add(Panel);
+protected TextBox AddInput(string label,string text=""){Panel.Controls.Add(new Label{Text=label});var t=new TextBox{Text=text,Width=260};Panel.Controls.Add(t);return t;}
+protected void AddButton(string text,Action click){var b=new Button{Text=text};b.Click+=(s,e)=>click();Panel.Controls.Add(b);}
+protected static Polyline Square(double x,double y,double side){var p=new Polyline{Closed=true};foreach(var (i,j) in new[]{(0,0),(1,0),(1,1),(0,1)})p.AddVertexAt(p.NumberOfVertices,new(x+i*side,y+j*side),0,0,0);return p;}
 protected static ObjectId PickLine(){var id=CadUtility.Pick("\n选择探测线:");string layer=null;if(!id.IsNull)CadUtility.Edit(id,e=>layer=e.Layer);if(layer=="探测线")return id;CadUtility.Message("未选择探测线");return ObjectId.Null;}
-/// <summary>The boxes' values as numbers, or null after a message when one is not a number.</summary>
+protected static bool Positive(double value){if(value<=0)CadUtility.Message("须大于0");return value>0;}
 protected static double[] Num(params string[] boxes){var v=new double[boxes.Length];for(int i=0;i<v.Length;i++)if(!double.TryParse(boxes[i],out v[i])){CadUtility.Message("不是数字:"+boxes[i]);return null;}return v;}}}

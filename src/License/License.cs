@@ -5,7 +5,7 @@ static string Md5(string s)=>string.Concat(MD5.Create().ComputeHash(System.Text.
 static string KeyFile=>GlobalPath.SystemPath+@"\register.key";
 static string Expected=>Md5(GetMachineCode()+"MHPPS");
 public static string GetMachineCode()=>Md5(Environment.MachineName);
-public static bool IsRegister()=>File.Exists(KeyFile)&&File.ReadAllText(KeyFile).Trim()==Expected;
+public static bool IsRegister()=>File.Exists(KeyFile)&&File.ReadAllText(KeyFile)==Expected;
 public static bool Register(string code){if(code!=Expected)return false;File.WriteAllText(KeyFile,code);return true;}}
 public class FormRegisterFile:FormBase{public FormRegisterFile(){Text="创建注册请求文件";AddInput("机器码",RegisterCheck.GetMachineCode()).ReadOnly=true;var f=AddInput("请求文件");AddButton("创建",()=>Write(f.Text));}
 public void Write(string file){if(file==""){CadUtility.Message("请输入文件路径");return;}File.WriteAllText(file,RegisterCheck.GetMachineCode());CadUtility.Message("已写入"+file);}}

@@ -10,5 +10,5 @@ public void Pick(){id=PickLine();if(!id.IsNull)CadUtility.Edit(id,e=>{var x=CadU
 public void Save(string name,string start){if(!id.IsNull&&Num(start)!=null)CadUtility.Edit(id,e=>CadUtility.SetXData(e,name,start));}}
 public class FormModiftServeyLine:FormModifyXData{}
 public class FormCheckXdata:FormBase{public List<ObjectId> Found=new();ListBox list=new(){Width=400,Height=200};
-public FormCheckXdata(){Text="检查与修改";Panel.Controls.Add(list);list.DoubleClick+=(s,e)=>{if(list.SelectedIndex<0)return;var f=new FormProcessXdata();f.Load(Found[list.SelectedIndex]);f.ShowDialog();Check();};Check();}
+public FormCheckXdata(){Text="检查与修改";Panel.Controls.Add(list);list.DoubleClick+=(s,e)=>{var f=new FormProcessXdata();f.Load(Found[list.SelectedIndex]);f.ShowDialog();Check();};Check();}
 void Check(){Found.Clear();list.Items.Clear();foreach(var l in new[]{"探测线","病害体","测点"})CadUtility.ForEach(l,e=>{var x=CadUtility.GetXData(e);if(x.Length==0||x.Contains("")){Found.Add(e.ObjectId);list.Items.Add($"{e.Handle} {l} {string.Join(",",x)}");}});}}}
