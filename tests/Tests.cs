@@ -41,3 +41,8 @@ public Disease()=>new FormInputDiseasePolygon().Draw(Write("D1,0,0\nD1,3,0\nD1,0
 [Fact]public void Jpg(){var d=Directory.CreateDirectory(Path.GetTempPath()+Path.GetRandomFileName()).FullName;File.WriteAllText(d+"/D1.jpg","");File.WriteAllText(d+"/X.jpg","");
 new FormCheckCorAndJpgLost().Check(d);Assert.EndsWith("个\n缺少图片:D2\n多余图片:X",Out.ToString());}
 [Fact]public void Range(){Line();Line();new FormCheckServeyLineAndCor().Check("5");Assert.EndsWith("个\n超出范围:D2",Out.ToString());}}
+public class Map:Base{
+[Fact]public void Frame(){new FormInsertMap().Insert("A","0","0","500");Assert.Matches(@"图框 \[MHPPS,A,500\] \(0,0\) \(250,0\) \(250,250\) \(0,250\)\n.* \(125,255,0\) A\n",List());}
+[Fact]public void Sheets(){new FormInputLine().Draw(Write("L1,100,100\nL1,300,100\nL2,100,400"));new FormTxtZD().Draw("250");Assert.Matches(@"0.25-0.25\] \(250,250\) \(500,250\) \(500,500\) \(250,500\)\n.* \(375,375,0\) 0.25-0.25\n$",List());}
+[Fact]public void Grid(){var f=new FormInputGSCoorZD();f.Draw("0","0","100","50","0");Assert.Equal("",List());f.Draw("0","0","100","50","50");Assert.Contains("[MHPPS,GS,X=50] (50,0) (50,12.5) (50,25) (50,37.5) (50,50)\n",List());}
+[Fact]public void BLGrid(){new FormInputBLCoorZD().Draw("116","30","118","31","1");Assert.Contains("[MHPPS,BL,L=117] (500000,3320113.39",List());}}
