@@ -1,6 +1,6 @@
 namespace EVVILIN.MHPPS{
 public static class CadUtility{
-static Database Db=>Cad.DocumentManager.MdiActiveDocument.Database;
+static Database Db=>acApp.DocumentManager.MdiActiveDocument.Database;
 static BlockTableRecord ModelSpace(Transaction tr)=>(BlockTableRecord)tr.GetObject(((BlockTable)tr.GetObject(Db.BlockTableId,OpenMode.ForRead))[BlockTableRecord.ModelSpace],OpenMode.ForWrite);
 static void Need(Transaction tr,ObjectId tableId,SymbolTableRecord record){var t=(SymbolTable)tr.GetObject(tableId,OpenMode.ForWrite);if(!t.Has(record.Name)){t.Add(record);tr.AddNewlyCreatedDBObject(record,true);}}
 public static void AddEntity(Entity ent,string layer,params string[] xdata){using var tr=Db.TransactionManager.StartTransaction();
@@ -8,12 +8,12 @@ Need(tr,Db.LayerTableId,new LayerTableRecord{Name=layer});Need(tr,Db.RegAppTable
 ent.Layer=layer;ModelSpace(tr).AppendEntity(ent);tr.AddNewlyCreatedDBObject(ent,true);if(xdata.Length>0)SetXData(ent,xdata);tr.Commit();}
 public static void ForEach(string layer,Action<Entity> act){List<ObjectId> ids;using(var tr=Db.TransactionManager.StartTransaction())ids=ModelSpace(tr).Cast<ObjectId>().ToList();
 foreach(var id in ids)Edit(id,e=>{if(e.Layer==layer)act(e);});}
-public static ObjectId Pick(string prompt){var r=Cad.DocumentManager.MdiActiveDocument.Editor.GetEntity(prompt);return r.Status==PromptStatus.OK?r.ObjectId:ObjectId.Null;}
+public static ObjectId Pick(string prompt){var r=acApp.DocumentManager.MdiActiveDocument.Editor.GetEntity(prompt);return r.Status==PromptStatus.OK?r.ObjectId:ObjectId.Null;}
 public static void Edit(ObjectId id,Action<Entity> act){using var tr=Db.TransactionManager.StartTransaction();act((Entity)tr.GetObject(id,OpenMode.ForWrite));tr.Commit();}
 public static string[] GetXData(Entity ent)=>ent.GetXDataForApplication("MHPPS")?.AsArray().Skip(1).Select(v=>(string)v.Value).ToArray()??new string[0];
 public static void SetXData(Entity ent,params string[] values)=>ent.XData=new ResultBuffer(values.Select(v=>new TypedValue(1000,v)).Prepend(new TypedValue(1001,"MHPPS")).ToArray());
 public static List<string[]> ReadCsv(string file)=>File.ReadAllLines(file).Where(l=>l.Trim()!="").Select(l=>l.Split(',').Select(s=>s.Trim()).ToArray()).ToList();
-public static void Message(string message)=>Cad.DocumentManager.MdiActiveDocument.Editor.WriteMessage("\n"+message);}
+public static void Message(string message)=>acApp.DocumentManager.MdiActiveDocument.Editor.WriteMessage("\n"+message);}
 public class FormBase:Form{
 protected FlowLayoutPanel Panel=new(){Dock=DockStyle.Fill,FlowDirection=FlowDirection.TopDown};
 public FormBase()=>Controls.Add(Panel);

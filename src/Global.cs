@@ -1,5 +1,5 @@
 global using System;global using System.Collections.Generic;global using System.IO;global using System.Linq;global using System.Windows.Forms;
-global using Autodesk.AutoCAD.DatabaseServices;global using Autodesk.AutoCAD.EditorInput;global using Autodesk.AutoCAD.Geometry;global using Cad=Autodesk.AutoCAD.ApplicationServices.Application;
+global using Autodesk.AutoCAD.DatabaseServices;global using Autodesk.AutoCAD.EditorInput;global using Autodesk.AutoCAD.Geometry;global using acApp=Autodesk.AutoCAD.ApplicationServices.Application;
 namespace EVVILIN.MHPPS{
 public static class GlobalPath{public static string MainPath;public static string SystemPath=>Path.GetDirectoryName(MainPath)+@"\System";}
 public static class GlobalVar{public static System.Data.IDbConnection SysDbConn;}

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using mrArsMe=Autodesk.AutoCAD.ApplicationServices.Application;
 using acEdit=Autodesk.AutoCAD.EditorInput;
 using acDb=Autodesk.AutoCAD.DatabaseServices;
 using acGeom=Autodesk.AutoCAD.Geometry;
@@ -18,7 +17,7 @@ namespace EVVILIN.MHPPS{
         {
             try
             {
-                mrArsMe.MainWindow.Text =  "道路地下病害体信息处理系统";
+                acApp.MainWindow.Text =  "道路地下病害体信息处理系统";
                 // Location is the full path of this add-in's own DLL, not of the host program, so
                 // paths derived from it point to the add-in's install folder.
                 GlobalPath.MainPath = System.Reflection.Assembly.GetExecutingAssembly().Location;
@@ -33,7 +32,7 @@ namespace EVVILIN.MHPPS{
                 SplashScreen screen = new SplashScreen();
                 // The modal splash screen blocks until it is closed, so the start form below only
                 // appears afterwards.
-                mrArsMe.ShowModalDialog(mrArsMe.MainWindow.Handle, screen);
+                acApp.ShowModalDialog(acApp.MainWindow.Handle, screen);
 
                 string iniFileName= GlobalPath.SystemPath + @"\system.ini";
                 RWIniFile rwInifile = new RWIniFile(iniFileName);
@@ -44,7 +43,7 @@ namespace EVVILIN.MHPPS{
                 {
                     FormStart frm = new FormStart();
                     // Modeless, so the drawing stays usable while the start form is open.
-                    mrArsMe.ShowModelessDialog(mrArsMe.MainWindow.Handle,frm);
+                    acApp.ShowModelessDialog(acApp.MainWindow.Handle,frm);
                 }
             }
 
@@ -102,7 +101,7 @@ namespace EVVILIN.MHPPS{
             { GlobalUtility.ShouldRegister(); return; }
 
             EVVILIN.MHPPS.Radar_Input.FormInputLine frm = new EVVILIN.MHPPS.Radar_Input.FormInputLine();
-            mrArsMe.ShowModalDialog(mrArsMe.MainWindow.Handle, frm);
+            acApp.ShowModalDialog(acApp.MainWindow.Handle, frm);
         }
         #endregion
 
@@ -118,7 +117,7 @@ namespace EVVILIN.MHPPS{
             { GlobalUtility.ShouldRegister(); return; }
 
             EVVILIN.MHPPS.Radar_Input.FormInputDiseasePolygon frm = new EVVILIN.MHPPS.Radar_Input.FormInputDiseasePolygon();
-            mrArsMe.ShowModalDialog(mrArsMe.MainWindow.Handle, frm);
+            acApp.ShowModalDialog(acApp.MainWindow.Handle, frm);
         }
         #endregion
 
@@ -130,7 +129,7 @@ namespace EVVILIN.MHPPS{
             { GlobalUtility.ShouldRegister(); return; }
 
             EVVILIN.MHPPS.Radar_Input.FormInputPoint frm = new EVVILIN.MHPPS.Radar_Input.FormInputPoint();
-            mrArsMe.ShowModalDialog(mrArsMe.MainWindow.Handle, frm);
+            acApp.ShowModalDialog(acApp.MainWindow.Handle, frm);
         }
         #endregion
 
@@ -158,7 +157,7 @@ namespace EVVILIN.MHPPS{
             if (!IsRegisted())
             { GlobalUtility.ShouldRegister(); return; }
             EVVILIN.MHPPS.Radar_Input.FormCheckXdata frmCheckData = new EVVILIN.MHPPS.Radar_Input.FormCheckXdata();
-            mrArsMe.ShowModalDialog(mrArsMe.MainWindow.Handle, frmCheckData);
+            acApp.ShowModalDialog(acApp.MainWindow.Handle, frmCheckData);
         }
         #endregion
 
@@ -197,7 +196,7 @@ namespace EVVILIN.MHPPS{
             { GlobalUtility.ShouldRegister(); return; }
 
             Radar_Input.FormLableDisease frm = new Radar_Input.FormLableDisease();
-            mrArsMe.ShowModalDialog(mrArsMe.MainWindow.Handle, frm);
+            acApp.ShowModalDialog(acApp.MainWindow.Handle, frm);
         }
         #endregion
 
@@ -209,7 +208,7 @@ namespace EVVILIN.MHPPS{
             { GlobalUtility.ShouldRegister(); return; }
 
             Radar_Input.FormOutputRadarXData frm = new Radar_Input.FormOutputRadarXData();
-            mrArsMe.ShowModalDialog(mrArsMe.MainWindow.Handle, frm);
+            acApp.ShowModalDialog(acApp.MainWindow.Handle, frm);
         }
         #endregion
 
@@ -222,7 +221,7 @@ namespace EVVILIN.MHPPS{
             { GlobalUtility.ShouldRegister(); return; }
 
             EVVILIN.MHPPS.Radar_Input.FormInsertMap frm = new EVVILIN.MHPPS.Radar_Input.FormInsertMap();
-            mrArsMe.ShowModalDialog(mrArsMe.MainWindow.Handle, frm);
+            acApp.ShowModalDialog(acApp.MainWindow.Handle, frm);
         }
         #endregion
 
@@ -234,7 +233,7 @@ namespace EVVILIN.MHPPS{
             { GlobalUtility.ShouldRegister(); return; }
 
             TxtZD.FormTxtZD frm = new EVVILIN.MHPPS.TxtZD.FormTxtZD();
-            mrArsMe.ShowModalDialog(mrArsMe.MainWindow.Handle, frm);
+            acApp.ShowModalDialog(acApp.MainWindow.Handle, frm);
         }
         #endregion  
 
@@ -246,7 +245,7 @@ namespace EVVILIN.MHPPS{
             { GlobalUtility.ShouldRegister(); return; }
 
             InputCoorZD.FormInputGSCoorZD frm = new EVVILIN.MHPPS.InputCoorZD.FormInputGSCoorZD();
-            mrArsMe.ShowModalDialog(mrArsMe.MainWindow.Handle, frm);
+            acApp.ShowModalDialog(acApp.MainWindow.Handle, frm);
         }
         #endregion
 
@@ -258,7 +257,7 @@ namespace EVVILIN.MHPPS{
             { GlobalUtility.ShouldRegister(); return; }
 
             InputCoorZD.FormInputUTMCoorZD frm = new EVVILIN.MHPPS.InputCoorZD.FormInputUTMCoorZD();
-            mrArsMe.ShowModalDialog(mrArsMe.MainWindow.Handle, frm);
+            acApp.ShowModalDialog(acApp.MainWindow.Handle, frm);
         }
         #endregion
 
@@ -270,7 +269,7 @@ namespace EVVILIN.MHPPS{
             { GlobalUtility.ShouldRegister(); return; }
 
             InputCoorZD.FormInputBLCoorZD frm = new EVVILIN.MHPPS.InputCoorZD.FormInputBLCoorZD();
-            mrArsMe.ShowModalDialog(mrArsMe.MainWindow.Handle, frm);
+            acApp.ShowModalDialog(acApp.MainWindow.Handle, frm);
         }
         #endregion
 
@@ -282,7 +281,7 @@ namespace EVVILIN.MHPPS{
             { GlobalUtility.ShouldRegister(); return; }
 
             Radar_Input.FormModiftServeyLine frm = new Radar_Input.FormModiftServeyLine();
-            mrArsMe.ShowModalDialog(mrArsMe.MainWindow.Handle, frm);
+            acApp.ShowModalDialog(acApp.MainWindow.Handle, frm);
         }
         #endregion
 
@@ -297,7 +296,7 @@ namespace EVVILIN.MHPPS{
             { GlobalUtility.ShouldRegister(); return; }
 
             Radar_Input.FormReWriteServeyLine_MIRA frm = new Radar_Input.FormReWriteServeyLine_MIRA();
-            mrArsMe.ShowModalDialog(mrArsMe.MainWindow.Handle, frm);
+            acApp.ShowModalDialog(acApp.MainWindow.Handle, frm);
         }
         #endregion
 
@@ -309,7 +308,7 @@ namespace EVVILIN.MHPPS{
             { GlobalUtility.ShouldRegister(); return; }
 
             Radar_Input.FormReWriteServeyLine_Raptor frm = new Radar_Input.FormReWriteServeyLine_Raptor();
-            mrArsMe.ShowModalDialog(mrArsMe.MainWindow.Handle, frm);
+            acApp.ShowModalDialog(acApp.MainWindow.Handle, frm);
         }
         #endregion
 
@@ -321,7 +320,7 @@ namespace EVVILIN.MHPPS{
             { GlobalUtility.ShouldRegister(); return; }
 
             Radar_Input.FormRadarServeyLineOffset frm = new Radar_Input.FormRadarServeyLineOffset();
-            mrArsMe.ShowModalDialog(mrArsMe.MainWindow.Handle, frm);
+            acApp.ShowModalDialog(acApp.MainWindow.Handle, frm);
         }
         #endregion
 
@@ -333,7 +332,7 @@ namespace EVVILIN.MHPPS{
             { GlobalUtility.ShouldRegister(); return; }
 
             Radar_Input.FormModifyXData frm = new Radar_Input.FormModifyXData();
-            mrArsMe.ShowModalDialog(mrArsMe.MainWindow.Handle, frm);
+            acApp.ShowModalDialog(acApp.MainWindow.Handle, frm);
         }
         #endregion
 
@@ -346,7 +345,7 @@ namespace EVVILIN.MHPPS{
             { GlobalUtility.ShouldRegister(); return; }
 
             Radar_Input.FormCheckCorAndJpgLost frm = new Radar_Input.FormCheckCorAndJpgLost();
-            mrArsMe.ShowModalDialog(mrArsMe.MainWindow.Handle, frm);
+            acApp.ShowModalDialog(acApp.MainWindow.Handle, frm);
         }
         #endregion
 
@@ -359,7 +358,7 @@ namespace EVVILIN.MHPPS{
             { GlobalUtility.ShouldRegister(); return; }
 
             Radar_Input.FormCheckServeyLineAndCor frm = new Radar_Input.FormCheckServeyLineAndCor();
-            mrArsMe.ShowModalDialog(mrArsMe.MainWindow.Handle, frm);
+            acApp.ShowModalDialog(acApp.MainWindow.Handle, frm);
         }
         #endregion
 
@@ -375,7 +374,7 @@ namespace EVVILIN.MHPPS{
                 License.FormRegisterFile ff = new License.FormRegisterFile();
                 // Modeless, unlike most command forms, so the user can keep working while the
                 // request file form stays open.
-                mrArsMe.ShowModelessDialog(mrArsMe.MainWindow.Handle, ff);
+                acApp.ShowModelessDialog(acApp.MainWindow.Handle, ff);
             }
 
             catch (System.Exception ex)
@@ -397,7 +396,7 @@ namespace EVVILIN.MHPPS{
             try
             {
                 License.FormRegister frr = new License.FormRegister();
-                mrArsMe.ShowModelessDialog(mrArsMe.MainWindow.Handle, frr);
+                acApp.ShowModelessDialog(acApp.MainWindow.Handle, frr);
             }
             catch (System.Exception ex)
             {

@@ -1,15 +1,15 @@
 using System.IO;using System.Linq;using System.Windows.Forms;using Xunit;using Autodesk.AutoCAD.DatabaseServices;using EVVILIN.MHPPS;using EVVILIN.MHPPS.License;using EVVILIN.MHPPS.Radar_Input;using EVVILIN.MHPPS.TxtZD;using EVVILIN.MHPPS.InputCoorZD;
-using Cad=Autodesk.AutoCAD.ApplicationServices.Application;
+using acApp=Autodesk.AutoCAD.ApplicationServices.Application;
 [assembly:CollectionBehavior(DisableTestParallelization=true)]
 public class Base{
 protected StringWriter Out=new();
-public Base(){System.Console.SetOut(Out);Cad.DocumentManager.Add("");GlobalPath.MainPath=typeof(MHPPS_Ini).Assembly.Location;}
+public Base(){System.Console.SetOut(Out);acApp.DocumentManager.Add("");GlobalPath.MainPath=typeof(MHPPS_Ini).Assembly.Location;}
 protected static string Write(string text){var f=Path.GetTempFileName();File.WriteAllText(f,text);return f;}
-protected string List(){Out.GetStringBuilder().Clear();Cad.DocumentManager.MdiActiveDocument.SendStringToExecute("LIST",true,false,false);return Out.ToString();}
+protected string List(){Out.GetStringBuilder().Clear();acApp.DocumentManager.MdiActiveDocument.SendStringToExecute("LIST",true,false,false);return Out.ToString();}
 protected static Polyline Line(string layer="探测线"){var p=new Polyline();p.AddVertexAt(0,new(0,0),0,0,0);p.AddVertexAt(1,new(3,4),0,0,0);CadUtility.AddEntity(p,layer,"L1","0");return p;}
 protected static void Answer(object line)=>System.Console.SetIn(new StringReader(line+"\n"));}
 public class Start:Base{
-[Fact]public void Initialize(){new MHPPS_Ini().Initialize();Assert.Equal("道路地下病害体信息处理系统",Cad.MainWindow.Text);
+[Fact]public void Initialize(){new MHPPS_Ini().Initialize();Assert.Equal("道路地下病害体信息处理系统",acApp.MainWindow.Text);
 var log=File.ReadAllText(GlobalPath.SystemPath+@"\log.txt");Assert.Matches("开始获取.*\n.*连接成功",log);Assert.NotNull(GlobalVar.SysDbConn);
 Assert.NotEmpty(Application.OpenForms.OfType<FormStart>());}
 [Fact]public void IniMissingKey()=>Assert.Equal("",new RWIniFile(GlobalPath.SystemPath+@"\system.ini").IniReadValue("启始窗体","X"));

@@ -3,7 +3,7 @@ public class SetHatch2RadarData{public void SetRadarDiseaseHatch(string layer){i
 h.AppendLoop(HatchLoopTypes.Outermost,new(){e.ObjectId});CadUtility.AddEntity(h,layer,CadUtility.GetXData(e));n++;}});CadUtility.Message("已填充:"+n);}}
 public class FormLableDisease:FormBase{public FormLableDisease(){Text="标记病害坐标";var h=AddInput("字高","1");AddButton("标注",()=>Label(h.Text));}
 public void Label(string height){var v=Num(height);if(v!=null)foreach(var d in FormCheck.Diseases())CadUtility.AddEntity(new DBText{Position=d.centre,Height=v[0],TextString=$"{d.name} X={d.centre.X:F3} Y={d.centre.Y:F3}"},"病害标注");}}
-public class GetPipeInsectDeep{public void GetDeep(){var r=Cad.DocumentManager.MdiActiveDocument.Editor.GetDouble("\n天线高度:");if(r.Status==PromptStatus.OK)
+public class GetPipeInsectDeep{public void GetDeep(){var r=acApp.DocumentManager.MdiActiveDocument.Editor.GetDouble("\n天线高度:");if(r.Status==PromptStatus.OK)
 CadUtility.ForEach("测点",e=>{var x=CadUtility.GetXData(e);double g=((DBText)e).Position.Z-r.Value,d=g-double.Parse(x[1]);CadUtility.SetXData(e,x[0],x[1],$"{g}",$"{d}");CadUtility.Message($"{x[0]} 地面高程:{g} 内底高程:{d}");});}}
 public abstract class FormCheck:FormBase{TextBox list;
 protected FormCheck(string title,string label){Text=title;var f=AddInput(label);AddButton("检查",()=>Check(f.Text));list=AddInput("结果");list.Multiline=true;list.Height=200;}

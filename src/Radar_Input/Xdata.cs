@@ -1,5 +1,5 @@
 namespace EVVILIN.MHPPS.Radar_Input{
-public class GetGeoRadarXdata{public void LoadFormProcessXdata(ref FormProcessXdata frm){if(frm==null||frm.IsDisposed)frm=new();Cad.ShowModelessDialog(Cad.MainWindow.Handle,frm);}}
+public class GetGeoRadarXdata{public void LoadFormProcessXdata(ref FormProcessXdata frm){if(frm==null||frm.IsDisposed)frm=new();acApp.ShowModelessDialog(acApp.MainWindow.Handle,frm);}}
 public class FormProcessXdata:FormBase{ObjectId id;TextBox box;
 public FormProcessXdata(){Text="编辑扩展数据";box=AddInput("扩展数据");box.Multiline=true;box.Height=150;AddButton("拾取",()=>Load(CadUtility.Pick("\n选择实体:")));AddButton("保存",()=>Save(box.Lines));}
 public void Load(ObjectId id){this.id=id;if(!id.IsNull)CadUtility.Edit(id,e=>box.Lines=CadUtility.GetXData(e));}
