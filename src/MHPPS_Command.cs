@@ -134,11 +134,8 @@ namespace EVVILIN.MHPPS{
         #endregion
 
         #region  //编辑扩展数据
-        /// <summary>
-        /// Typed as MHGRPS_EditorXdata, even though the method is named MHGRPS_rx.
-        /// </summary>
         [Autodesk.AutoCAD.Runtime.CommandMethod("MHGRPS_EditorXdata")]
-        public  void MHGRPS_rx()
+        public  void MHGRPS_EditorXdata()
         {
             if (!IsRegisted())
             { GlobalUtility.ShouldRegister(); return; }
