@@ -23,7 +23,7 @@ CadUtility.ForEach("病害体",e=>Assert.True(((Polyline)e).Closed));}
 [Fact]public void Points(){new FormInputPoint().Draw(Write("P1,1,2,3,1.5\nP2,4,5,6,2"));Assert.Contains("测点 [MHPPS,P2,2] (4,5,6) P2\n",List());}
 [Fact]public void BadInput(){new FormInputLine().Draw("");new FormInputLine().Draw(Write("L1,0,x"));Assert.Equal("",List());}}
 public class Xdata:Base{
-[Fact]public void PickAndSave(){Answer(Line().Handle);var f=new FormProcessXdata();f.Load(CadUtility.Pick(""));f.Save(new[]{"L2","7"});Assert.Contains("[MHPPS,L2,7]",List());}
+[Fact]public void PickAndSave(){Answer(Line().Handle);var f=new FormProcessXdata();f.LoadEntity(CadUtility.Pick(""));f.Save(new[]{"L2","7"});Assert.Contains("[MHPPS,L2,7]",List());}
 [Fact]public void KeptForm(){FormProcessXdata f=null;var g=new GetGeoRadarXdata();g.LoadFormProcessXdata(ref f);var first=f;g.LoadFormProcessXdata(ref f);Assert.Same(first,f);f.Dispose();g.LoadFormProcessXdata(ref f);Assert.NotSame(first,f);}
 [Fact]public void ModifyLine(){Answer(Line().Handle);var f=new FormModiftServeyLine();f.Pick();f.Save("L9","12");Assert.Contains("[MHPPS,L9,12]",List());}
 [Fact]public void ModifyRefuses(){Answer(Line("病害体").Handle);var f=new FormModifyXData();f.Pick();f.Save("L9","1");Answer(Line().Handle);f.Pick();f.Save("L9","x");Assert.DoesNotContain("L9",List());}
