@@ -21,5 +21,7 @@ protected TextBox AddInput(string label,string text=""){Panel.Controls.Add(new L
 protected void AddButton(string text,Action click){var b=new Button{Text=text};b.Click+=(s,e)=>click();Panel.Controls.Add(b);}
 protected static Polyline Square(double x,double y,double side){var p=new Polyline{Closed=true};foreach(var (i,j) in new[]{(0,0),(1,0),(1,1),(0,1)})p.AddVertexAt(p.NumberOfVertices,new(x+i*side,y+j*side),0,0,0);return p;}
 protected static ObjectId PickLine(){var id=CadUtility.Pick("\n选择探测线:");string layer=null;if(!id.IsNull)CadUtility.Edit(id,e=>layer=e.Layer);if(layer=="探测线")return id;CadUtility.Message("未选择探测线");return ObjectId.Null;}
+protected static IEnumerable<Point2d> Vertices(Polyline p)=>Enumerable.Range(0,p.NumberOfVertices).Select(p.GetPoint2dAt);
+protected static bool Exists(string file){var e=File.Exists(file);if(!e)CadUtility.Message("文件不存在:"+file);return e;}
 protected static bool Positive(double value){if(value<=0)CadUtility.Message("须大于0");return value>0;}
 protected static double[] Num(params string[] boxes){var v=new double[boxes.Length];for(int i=0;i<v.Length;i++)if(!double.TryParse(boxes[i],out v[i])){CadUtility.Message("不是数字:"+boxes[i]);return null;}return v;}}}

@@ -9,7 +9,7 @@ public abstract class FormCheck:FormBase{TextBox list;
 protected FormCheck(string title,string label){Text=title;var f=AddInput(label);AddButton("检查",()=>Check(f.Text));list=AddInput("结果");list.Multiline=true;list.Height=200;}
 public abstract void Check(string value);
 protected void Show(IEnumerable<string> lines){list.Lines=lines.ToArray();foreach(var l in list.Lines)CadUtility.Message(l);}
-internal static List<(string name,Point3d centre)> Diseases(){var d=new List<(string,Point3d)>();CadUtility.ForEach("病害体",e=>{if(e is Polyline p){var v=Enumerable.Range(0,p.NumberOfVertices).Select(p.GetPoint2dAt).ToList();
+internal static List<(string name,Point3d centre)> Diseases(){var d=new List<(string,Point3d)>();CadUtility.ForEach("病害体",e=>{if(e is Polyline p){var v=Vertices(p).ToList();
 d.Add((CadUtility.GetXData(e).FirstOrDefault(),new Point3d(v.Average(q=>q.X),v.Average(q=>q.Y),0)));}});return d;}}
 public class FormCheckCorAndJpgLost:FormCheck{public FormCheckCorAndJpgLost():base("病害与图片检查","图片文件夹"){}
 public override void Check(string folder){if(!Directory.Exists(folder)){CadUtility.Message("文件夹不存在:"+folder);return;}var names=Diseases().Select(d=>d.name).ToList();

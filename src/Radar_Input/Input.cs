@@ -1,7 +1,7 @@
 namespace EVVILIN.MHPPS.Radar_Input{
 public class FormInput:FormBase{Func<List<string[]>,List<double[]>,int> make;
 protected FormInput(string title,Func<List<string[]>,List<double[]>,int> make){this.make=make;Text=title;var f=AddInput("文件");AddButton("绘制",()=>Draw(f.Text));}
-public void Draw(string file){if(!File.Exists(file)){CadUtility.Message("文件不存在:"+file);return;}
+public void Draw(string file){if(!Exists(file))return;
 var records=CadUtility.ReadCsv(file);var numbers=records.Select(r=>Num(r.Skip(1).ToArray())).ToList();
 if(!numbers.Contains(null))CadUtility.Message("已绘制"+make(records,numbers)+"个");}
 protected static int Polylines(List<string[]> records,List<double[]> numbers,string layer,bool closed){var names=records.Select(r=>r[0]).Distinct().ToList();

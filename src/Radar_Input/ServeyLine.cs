@@ -1,7 +1,7 @@
 namespace EVVILIN.MHPPS.Radar_Input{
 public class FormReWriteServeyLine:FormBase{
 protected FormReWriteServeyLine(string radar){Text="改写探测线("+radar+")";var f=AddInput(".cor文件");var m=AddInput("中央子午线");var s=AddInput("起点桩号","0");AddButton("拾取探测线",()=>ReWrite(f.Text,m.Text,s.Text));}
-public void ReWrite(string file,string meridian,string start){var v=Num(meridian,start);if(v==null)return;if(!File.Exists(file)){CadUtility.Message("文件不存在:"+file);return;}
+public void ReWrite(string file,string meridian,string start){var v=Num(meridian,start);if(v==null)return;if(!Exists(file))return;
 var points=File.ReadAllLines(file).Select(l=>l.Split(new[]{' ','\t'},StringSplitOptions.RemoveEmptyEntries)).Where(a=>a.Length>6)
 .Select(a=>InputCoorZD.Gauss.Project(double.Parse(a[5])*(a[6]=="W"?-1:1),double.Parse(a[3])*(a[4]=="S"?-1:1),v[0])).ToList();
 var id=PickLine();if(!id.IsNull)CadUtility.Edit(id,e=>{var p=(Polyline)e;int n=p.NumberOfVertices;foreach(var q in points)p.AddVertexAt(p.NumberOfVertices,q,0,0,0);
